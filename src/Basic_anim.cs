@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Basic_anim : MonoBehaviour
+{
+    public int team;
+}
