@@ -53,10 +53,30 @@ public class Ballon : MonoBehaviour
     }
     public void Shoot()
     {
+        if (follow != null)
+        {
+            Collider B = follow.GetComponent<Basic_anim>().team == 0 ? b1 : b2;
+            direction = (B.transform.position - transform.position).normalized;
+            follow = null;
+            boost = start_boost;
+        }
     }
 
     public void Pass()
     {
+        Basic_anim P = null;
+        foreach (Basic_anim A in FindObjectsOfType<Basic_anim>())
+        {
+            if (follow != null && A.gameObject != follow && A.team == follow.GetComponent<Basic_anim>().team && (P == null || (A.transform.position - transform.position).magnitude < (P.transform.position - transform.position).magnitude))
+            {
+                P = A;
+            }
+        }
+        if (P != null)
+        {
+            direction = (P.transform.position - transform.position).normalized;
+            follow = null;
+        }
     }
 
     void Update()

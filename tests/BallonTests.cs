@@ -84,4 +84,19 @@ public class BallonTests
         Assert.Equal(new Vector3(-5, 0, 5).normalized, b.direction);
     }
 
+    [Fact]
+    public void ShootAndPass()
+    {
+        Ballon b = Play("wait 1.1", "shoot", "pass");
+        Assert.Equal(new Vector3(0, 0, 1), b.direction);
+        Assert.Equal(1, b.boost);
+        Program.Run("touch p1");
+        Program.Run("pass");
+        Assert.Equal((GameObject.Find("p2").transform.position - b.transform.position).normalized, b.direction);
+        Program.Run("touch e1");
+        Program.Run("shoot");
+        Assert.Null(b.follow);
+        Assert.Equal(new Vector3(0, 0, -1), b.direction);
+        Assert.Equal(b.start_boost, b.boost);
+    }
 }
