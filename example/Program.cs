@@ -27,7 +27,6 @@ public class Program
         GameObject g = new GameObject("ball");
         g.AddComponent<Rigidbody>();
         Ballon b = g.AddComponent<Ballon>();
-        b.speed = 250;
         b.wait_for_start = 1;
         b.start_boost = 3;
         b.b1 = Make("b1", null, 0, 20);

@@ -91,20 +91,20 @@ public class Ballon : MonoBehaviour
         angle1 = Mathf.Atan2(Y.x, Y.z) * Mathf.Rad2Deg;
         Y = transform.InverseTransformPoint(b2.transform.position);
         angle2 = Mathf.Atan2(Y.x, Y.z) * Mathf.Rad2Deg;
-        rig.velocity *= boost;
         // Boost falls back to 1 at 60 per second, so a start_boost of 3 is gone in about 2/60 s.
         boost = Mathf.MoveTowards(boost, 1, Time.deltaTime * 60);
         if (follow == null)
         {
             // Velocity is rewritten every frame, so any velocity set elsewhere lasts only until
             // the next Update.
-            rig.velocity = direction * Time.deltaTime * speed;
+            rig.velocity = direction * speed;
         } else
         {
             Vector3 P = (follow.transform.position - transform.position);
             P = P.normalized;
-            rig.velocity = P * Time.deltaTime * 50;
+            rig.velocity = P * 50;
         }
+        rig.velocity *= boost;
     }
 
     public void Reset()
@@ -272,6 +272,7 @@ public class Ballon : MonoBehaviour
             // toward b1.
             transform.LookAt(b1.transform);
             rig.velocity = Vector3.Lerp(rig.velocity, transform.forward * rig.velocity.magnitude, 0.5f);
+            direction = rig.velocity.normalized;
             Last_hit = 1;
         }
         if (Other.transform.root.tag == "GameController")
@@ -279,6 +280,7 @@ public class Ballon : MonoBehaviour
             // A hit from a GameController root turns the ball toward b2.
             transform.LookAt(b2.transform);
             rig.velocity = Vector3.Lerp(rig.velocity, transform.forward * rig.velocity.magnitude, 0.5f);
+            direction = rig.velocity.normalized;
             Last_hit = 2;
         }
     }

@@ -20,7 +20,7 @@ public class BallonTests
         Assert.Equal(Vector3.zero, b.transform.position);
         b.transform.position = new Vector3(-20, 0, 0);
         Program.Run("wait 0.2");
-        Assert.True(b.transform.position.z > 0);
+        Assert.InRange(b.transform.position.z, 0.3f, 0.5f);
         Assert.InRange(b.angle1, 44, 47);
         Assert.InRange(b.angle2, 133, 136);
     }
@@ -64,7 +64,7 @@ public class BallonTests
         Assert.Equal(2, b.rig.mass);
         b.rig.velocity = new Vector3(0, 5, 0);
         Program.Run("hit p1 0 0 1");
-        Assert.Equal(new Vector3(0, 1, 1), b.rig.velocity);
+        Assert.Equal(new Vector3(0, 1, 1).normalized, b.direction);
         Assert.Equal(b.start_boost, b.boost);
         Assert.Equal(1, b.Last_hit);
         Program.Run("hit e1 0 0 1");
