@@ -157,7 +157,7 @@ public class Ballon : MonoBehaviour
         {
             if (instance_When_Goal != null)
             {
-                GameObject g = Instantiate(instance_When_Goal, transform.position, transform.rotation);
+                Instantiate(instance_When_Goal, transform.position, transform.rotation);
             }
 
 
@@ -171,7 +171,7 @@ public class Ballon : MonoBehaviour
         {
             if (instance_When_Goal != null)
             {
-                GameObject g = Instantiate(instance_When_Goal, transform.position, transform.rotation);
+                Instantiate(instance_When_Goal, transform.position, transform.rotation);
             }
 
 
