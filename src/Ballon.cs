@@ -100,9 +100,7 @@ public class Ballon : MonoBehaviour
             rig.velocity = direction * speed;
         } else
         {
-            Vector3 P = (follow.transform.position - transform.position);
-            P = P.normalized;
-            rig.velocity = P * 50;
+            rig.velocity = (follow.transform.position - transform.position).normalized * 50;
         }
         rig.velocity *= boost;
     }
@@ -120,8 +118,7 @@ public class Ballon : MonoBehaviour
         // Mass is restored after restart because every ground bounce adds 1 to it.
         restart();
         rig.mass = 1;
-        Fast_Replace[] Aa = FindObjectsOfType<Fast_Replace>();
-        foreach( Fast_Replace A in Aa)
+        foreach (Fast_Replace A in FindObjectsOfType<Fast_Replace>())
         {
             A.Replace();
         }
