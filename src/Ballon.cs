@@ -64,10 +64,15 @@ public class Ballon : MonoBehaviour
 
     public void Pass()
     {
+        if (follow == null)
+        {
+            return;
+        }
+        int team = follow.GetComponent<Basic_anim>().team;
         Basic_anim P = null;
         foreach (Basic_anim A in FindObjectsOfType<Basic_anim>())
         {
-            if (follow != null && A.gameObject != follow && A.team == follow.GetComponent<Basic_anim>().team && (P == null || (A.transform.position - transform.position).magnitude < (P.transform.position - transform.position).magnitude))
+            if (A.gameObject != follow && A.team == team && (P == null || (A.transform.position - transform.position).magnitude < (P.transform.position - transform.position).magnitude))
             {
                 P = A;
             }
